@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum GameModes
+{
+    /// <summary>
+    /// Versus is the zero value.
+    /// </summary>
+    Versus,
+    SinglePlayer
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum TileType
+{
+    /// <summary>
+    /// Open is the zero value.
+    /// </summary>
+    Open,
+    Wall
+}
