@@ -295,16 +295,18 @@ public class GameBoard : MonoBehaviour
                         if (CurrentTilesToPlace.Count > 0)
                         {
                             // A candidate line replaces the previous choice only when its enemy
-                            // total beats the line just before it, not the best seen so far.
+                            // total beats the best line seen so far.
                             if (isDefense && currDefense > lastDefense)
                             {
                                 OpenTilesToPlace.Clear();
                                 OpenTilesToPlace.AddRange(CurrentTilesToPlace.ToArray());
+                                lastDefense = currDefense;
                             }
                             else if (!isDefense && currDamage > lastDamage)
                             {
                                 OpenTilesToPlace.Clear();
                                 OpenTilesToPlace.AddRange(CurrentTilesToPlace.ToArray());
+                                lastDamage = currDamage;
                             }
                         }
 
@@ -321,9 +323,6 @@ public class GameBoard : MonoBehaviour
                                 tileToPlace = OpenTilesToPlace[0];
                             }
                         }
-
-                        lastDamage = currDamage;
-                        lastDefense = currDefense;
                     }
 
                     // Falls back to a random open tile when no line qualified.
@@ -339,7 +338,7 @@ public class GameBoard : MonoBehaviour
             yield return new WaitForSeconds(TIME_BETWEEN_ATTACKS + 0.4f);
 
             Tile tile = openTiles[Random.Range(0, openTiles.Count)];
-            tileToPlace.PlaceFighter();
+            tileToPlace.PlaceFighter(true);
             tileToPlace.UpdateHealthIndicator();
         }
 
@@ -474,9 +473,9 @@ public class GameBoard : MonoBehaviour
     
     public FighterType GetRandomFighter()
     {
-        // Range(0, 990) returns 0 to 989, so the odds are Offense1 600/990, Defense1 300/990,
-        // Offense2 70/990, Defense2 20/990; the branches from 990 upward are never reached.
-        int rand = Random.Range(0, 990);
+        // Range(0, 1000) returns 0 to 999, so the odds are Offense1 600/1000, Defense1 300/1000,
+        // Offense2 70/1000, Defense2 20/1000, Offense3 8/1000 and Defense3 2/1000.
+        int rand = Random.Range(0, 1000);
         if (rand < 600)
         {
             return FighterType.Offense1;
@@ -514,16 +513,16 @@ public class GameBoard : MonoBehaviour
     }
 
     /// <summary>
-    /// Left maps to BaseBlack and Right to BaseWhite, the opposite of the pairing set in NewGame.
+    /// Left maps to BaseWhite and Right to BaseBlack, the pairing set in NewGame.
     /// </summary>
     public PlayerBase GetBase(Players player)
     {
         switch (player)
         {
             case Players.Left:
-                return this.BaseBlack;
-            case Players.Right:
                 return this.BaseWhite;
+            case Players.Right:
+                return this.BaseBlack;
             default:
                 return null;
         }

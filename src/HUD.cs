@@ -16,14 +16,14 @@ public class HUD : MonoBehaviour {
 
 	public static string TurnTextLeftPlayer {
 		get {
-			// In modes other than 1 vs 1, the left side is the computer.
-			return GameBoard.Instance.Mode == GameMode.MODE_1_VS_1 ? "Left Player's Turn" : "Computer's Turn";
+			// Outside versus, the computer plays the right side, so the left side is the player.
+			return GameBoard.Instance.Mode == GameModes.Versus ? "Left Player's Turn" : "Your Turn";
 		}
 	}
 
 	public static string TurnTextRightPlayer {
 		get {
-			return GameBoard.Instance.Mode == GameMode.MODE_1_VS_1 ? "Right Player's Turn" : "Your Turn";
+			return GameBoard.Instance.Mode == GameModes.Versus ? "Right Player's Turn" : "Computer's Turn";
 		}
 	}
 	
@@ -54,7 +54,7 @@ public class HUD : MonoBehaviour {
 	public static void DisplayCurrentPlayerMove(Players currentPlayer) {
 		// The turn label is hidden in Start and only appears once a move is announced.
 		Instance.PlayersTurnLabel.gameObject.SetActiveRecursively(true);
-		Instance.PlayersTurnLabel.text = currentPlayer == Players.PLAYER_LEFT ? TurnTextLeftPlayer : TurnTextRightPlayer;
+		Instance.PlayersTurnLabel.text = currentPlayer == Players.Left ? TurnTextLeftPlayer : TurnTextRightPlayer;
 	}
 	
 	public static void Refresh() {

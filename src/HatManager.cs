@@ -33,7 +33,7 @@ public class HatManager {
 	
 	public void ApplyHat(HatType type) {
 		// preventing hat dupes put in for testing purposes
-		for (int i = 1; i < maxHatSlots; i++) {
+		for (int i = 1; i <= maxHatSlots; i++) {
 			switch ((HatSlotType)i) {
 				case HatSlotType.HAT_SLOT_01:
 					if (PlayerData.Instance.HatSlot01 == type) {

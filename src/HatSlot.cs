@@ -28,7 +28,7 @@ public class HatSlot : MonoBehaviour {
 			case HatSlotType.HAT_SLOT_03:
 				UpdateHatSlot(PlayerData.Instance.HatSlot03);
 				break;
-			case HatSlotType.HAT_SLOT_NONE:
+			case HatSlotType.DEFAULT:
 				break;
 		}
 		

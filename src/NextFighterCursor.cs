@@ -26,7 +26,7 @@ public class NextFighterCursor : MonoBehaviour {
                 Quaternion.identity) as FighterBase;
         _instance._fighter.transform.parent = _instance.transform;
         
-        if (GameBoard.Instance.CurrentPlayer == Players.Two){
+        if (GameBoard.Instance.CurrentPlayer == Players.Right){
             _instance._fighter.gameObject.transform.rotation = new Quaternion(0,180,0,10.0f);
         }
         

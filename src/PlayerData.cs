@@ -29,18 +29,18 @@ public class PlayerData {
 	}
 	
 	public HatType HatSlot01 {
-		// Unset slots read as HatType.NONE.
-		get { return (HatType)PlayerPrefs.GetInt("HatSlot01", (int)HatType.NONE); }
+		// Unset slots read as HatType.DEFAULT.
+		get { return (HatType)PlayerPrefs.GetInt("HatSlot01", (int)HatType.DEFAULT); }
 		set { PlayerPrefs.SetInt("HatSlot01", (int)value); }
 	}
 	
 	public HatType HatSlot02 {
-		get { return (HatType)PlayerPrefs.GetInt("HatSlot02", (int)HatType.NONE); }
+		get { return (HatType)PlayerPrefs.GetInt("HatSlot02", (int)HatType.DEFAULT); }
 		set { PlayerPrefs.SetInt("HatSlot02", (int)value); }
 	}
 	
 	public HatType HatSlot03 {
-		get { return (HatType)PlayerPrefs.GetInt("HatSlot03", (int)HatType.NONE); }
+		get { return (HatType)PlayerPrefs.GetInt("HatSlot03", (int)HatType.DEFAULT); }
 		set { PlayerPrefs.SetInt("HatSlot03", (int)value); }
 	}
 	

@@ -16,7 +16,7 @@ public class PositionResetter : MonoBehaviour, IGameEvents {
 		GameBoard.GameEvents.Subscribe(this);
 	}
 	
-	void Destroy()
+	void OnDestroy()
 	{
 		GameBoard.GameEvents.Unsubscribe(this);
 	}

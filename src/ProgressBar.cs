@@ -29,6 +29,7 @@ public class ProgressBar : MonoBehaviour {
 	{
 		SetXPRange();
 		UpdateLabels();
+		UnlockHats();
 	}
 	
 	// Update is called once per frame
@@ -41,8 +42,7 @@ public class ProgressBar : MonoBehaviour {
 		}
 		
 		xpBar.sliderValue = Mathf.Lerp(xpBar.sliderValue, 
-									   GarreLio.MathHelper.SELREVEXMathHelper.Scale(PlayerData.Instance.XP, previousLevelXP, nextLevelXP, 0f, 1f) 
-										- (PlayerData.Instance.Level - 1),
+									   GarreLio.MathHelper.SELREVEXMathHelper.Scale(PlayerData.Instance.XP, previousLevelXP, nextLevelXP, 0f, 1f),
 									   timer);
 		UpdateLabels();
 		
@@ -84,6 +84,7 @@ public class ProgressBar : MonoBehaviour {
 		// lines matters.
 		PlayerData.Instance.Level++;
 		SetXPRange();
+		UnlockHats();
 	}
 	
 	private void UnlockHats(){

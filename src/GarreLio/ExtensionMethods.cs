@@ -18,10 +18,10 @@ namespace GarreLio
             string sResult = string.Empty;
             foreach(string s in str)
             {
-                sResult += s + ",";
+                sResult += s + delimiter;
             }
 
-            if(sResult.Length > 1 && sResult.Substring(sResult.Length - 1, 1).Equals(","))
+            if(sResult.Length > 1 && sResult.Substring(sResult.Length - 1, 1).Equals(delimiter.ToString()))
             { 
                 sResult = sResult.Remove(sResult.Length - 1);
             }
@@ -36,8 +36,8 @@ namespace GarreLio
         /// <param name="str">A comma delimited string.</param>
         public static string[] SELREVEXToStringArray(this string str)
         {
-            // A string without a comma yields null, not a one-item array.
-            if(str.Contains(","))
+            // An empty string yields null; one without a comma yields a one-item array.
+            if(str.Length > 0)
             {
                 return str.Split(',');
             }
