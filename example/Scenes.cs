@@ -87,7 +87,7 @@ public static class Scenes
         WithHat<BaseHealerHat>(board.FighterDefense2Prefab);
         WithHat<DoubleHealthHat>(board.FighterAdvancedPrefab);
 
-        Make("NextFighterCursor").AddComponent<AudioSource>().gameObject.AddComponent<NextFighterCursor>();
+        Make("NextFighterCursor").AddComponent<AudioSource>().gameObject.AddComponent<NextFighterCursor>().MoveSound = new AudioClip();
         Add<GamepadController>("GamepadController");
 
         var hud = Add<HUD>("HUD");
