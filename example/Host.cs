@@ -54,7 +54,8 @@ public static class Host
             case "quit":
                 return false;
             case "wait":
-                for (double time = 0; time + 1e-4 < double.Parse(rest); time += FrameTime)
+                double seconds = double.Parse(rest);
+                for (double time = 0; time + 1e-4 < seconds; time += FrameTime)
                 {
                     Engine.Frame(FrameTime);
                 }
@@ -136,7 +137,7 @@ public static class Host
         var screen = new StringBuilder("== " + Application.loadedLevelName + " ==\n");
         foreach (GameObject o in Engine.SceneObjects.Where(o => o.active))
         {
-            foreach (Behaviour part in o.GetComponentsInChildren<Behaviour>().Where(p => p.gameObject == o && p.enabled))
+            foreach (Behaviour part in o.GetComponents<Behaviour>().Where(p => p.enabled))
             {
                 if (part is UILabel && ((UILabel)part).text.Length > 0)
                     screen.AppendFormat("{0}: {1}\n", o.name, ((UILabel)part).text.Replace(Environment.NewLine, " / "));

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -81,7 +82,7 @@ namespace UnityEngine
 				}
 			}
 
-			foreach (Object clone in new List<Object>(clones.Values))
+			foreach (Object clone in clones.Values)
 			{
 				if (clone is Component && !(clone is Transform))
 					Engine.Send((Component)clone, "Awake");
@@ -145,28 +146,22 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component
 		{
-			foreach (Component component in components)
-			{
-				if (component is T)
-					return (T)component;
-			}
-			return null;
+			return GetComponents<T>().FirstOrDefault();
+		}
+
+		public T[] GetComponents<T>() where T : Component
+		{
+			return components.OfType<T>().ToArray();
 		}
 
 		public T GetComponentInChildren<T>() where T : Component
 		{
-			T[] found = GetComponentsInChildren<T>();
-			return found.Length > 0 ? found[0] : null;
+			return GetComponentsInChildren<T>().FirstOrDefault();
 		}
 
 		public T[] GetComponentsInChildren<T>() where T : Component
 		{
-			var found = new List<T>();
-			foreach (Component component in components)
-			{
-				if (component is T)
-					found.Add((T)component);
-			}
+			var found = new List<T>(GetComponents<T>());
 			foreach (Transform child in transform)
 				found.AddRange(child.gameObject.GetComponentsInChildren<T>());
 			return found.ToArray();
