@@ -10,6 +10,7 @@ public class EndGameReview : MonoBehaviour
     
     private static string WIN_TITLE_LEFT_PLAYER = "Left Player Wins!";
     private static string WIN_TITLE_RIGHT_PLAYER = "Right Player Wins!";
+    private const float REVIEW_SECONDS = 5f;
     
     public static bool Visible { // read-only
         get; private set;
@@ -53,7 +54,17 @@ public class EndGameReview : MonoBehaviour
             PlayerData.Instance.XP += UnityEngine.Random.Range(45, 65);
             
             
-            // This leaves the current scene right after the children are activated.
+            // The review stays on screen for REVIEW_SECONDS before the XP screen loads.
+            Instance.StartCoroutine(LoadXPTesterAsync());
+        }
+    }
+    
+    private static System.Collections.IEnumerator LoadXPTesterAsync()
+    {
+        yield return new WaitForSeconds(REVIEW_SECONDS);
+        // A new game started from the review hides it, and the game goes on instead.
+        if(Visible)
+        {
             Application.LoadLevel("XPTester");
         }
     }

@@ -289,9 +289,9 @@ public class GameBoard : MonoBehaviour
                             }
                         }
 
-                        // The next piece's enum name is tested for the text "off", so an offence
+                        // The next piece's enum name is tested for the text "def", so a defence
                         // type sets isDefense true here.
-                        bool isDefense = FighterPieceQueue.Peek().ToString().ToLower().Contains("off");
+                        bool isDefense = FighterPieceQueue.Peek().ToString().ToLower().Contains("def");
                         if (CurrentTilesToPlace.Count > 0)
                         {
                             // A candidate line replaces the previous choice only when its enemy
@@ -400,8 +400,11 @@ public class GameBoard : MonoBehaviour
         ShowBenchCamera(false);
         GameEvents.AttackEnd(CurrentPlayer);
         BlockInput = false;
-        // Switching happens even if an attack ended the game; GameOver is not checked here.
-        SwitchCurrentPlayers();
+        // Once an attack has ended the game, the players no longer switch.
+        if (!GameOver)
+        {
+            SwitchCurrentPlayers();
+        }
     }
 
     public void NewGame()
@@ -411,6 +414,7 @@ public class GameBoard : MonoBehaviour
         BaseBlack = new PlayerBase(Players.Right, PLAYER_HEALTH, HealthBarBlack);
         BaseWhite = new PlayerBase(Players.Left, PLAYER_HEALTH, HealthBarWhite);
         CurrentPlayer = Players.Left;
+        GameOver = false;
         ClearAllFighters();
         BaseBlack.Refresh(Players.Right, PLAYER_HEALTH, HealthBarBlack);
         BaseWhite.Refresh(Players.Left, PLAYER_HEALTH, HealthBarWhite);

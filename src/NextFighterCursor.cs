@@ -27,7 +27,7 @@ public class NextFighterCursor : MonoBehaviour {
         _instance._fighter.transform.parent = _instance.transform;
         
         if (GameBoard.Instance.CurrentPlayer == Players.Right){
-            _instance._fighter.gameObject.transform.rotation = new Quaternion(0,180,0,10.0f);
+            _instance._fighter.gameObject.transform.rotation = new Quaternion(0,1,0,0);
         }
         
         // Re-applies hover on the current tile so it reflects the new preview.

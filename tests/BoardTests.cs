@@ -38,13 +38,22 @@ public class BoardTests
     /// <summary>
     /// Places the side's queued pieces on its first open tiles, then lets the attack run.
     /// </summary>
-    static void PlayTurn()
+    static void PlayTurn(int seconds = 5)
     {
         while (Board && Board.FighterQueue.Length > 0)
         {
             Host.Run("click " + Board.GetDefaultTile().name);
         }
-        Host.Run("wait 5");
+        Host.Run("wait " + seconds);
+    }
+
+    /// <summary>
+    /// Left's first attack brings the right base to 0.
+    /// </summary>
+    static void LeftWins()
+    {
+        Board.GetBase(Players.Right).Damage(99);
+        PlayTurn(3);
     }
 
     static FighterBase Place(int x, int y, FighterType type)
@@ -235,16 +244,18 @@ public class BoardTests
     {
         StartGame("click Two_Player_Button");
         PlayerData.Instance.ClearData();
-        GameBoard board = Board;
-        UILabel title = EndGameReview.Instance.Title;
-        board.GetBase(Players.Right).Damage(99);
 
-        PlayTurn();
+        LeftWins();
 
-        Assert.Equal("Left Player Wins!", title.text);
-        Assert.Equal(Players.Left, board.WinningPlayer);
-        Assert.True(board.GameOver);
+        Assert.Contains("Title: Left Player Wins!", Host.Screen());
+        Assert.Contains("EndGameReview_Button_NextGame: Next Game", Host.Screen());
+        Assert.Equal(Players.Left, Board.WinningPlayer);
+        Assert.True(Board.GameOver);
+        Assert.Equal(Players.Left, Board.CurrentPlayer);
+        Assert.Empty(Board.FighterQueue);
         Assert.InRange(PlayerData.Instance.XP, 45, 64);
+
+        Host.Run("wait 3");
         Assert.Equal("XPTester", Application.loadedLevelName);
     }
 
@@ -326,14 +337,18 @@ public class BoardTests
     [Fact]
     public void TheReviewStartsTheNextGameInTheSameMode()
     {
-        Host.Start("scene");
+        StartGame("click Two_Player_Button");
+        LeftWins();
         Host.Run("click EndGameReview_Button_NextGame");
         Assert.False(EndGameReview.Visible);
-        Assert.Equal(GameModes.SinglePlayer, Board.Mode);
+        Assert.Equal(GameModes.Versus, Board.Mode);
         Assert.Equal(3, Board.FighterQueue.Length);
+        Assert.Equal(100, Board.BaseBlack.Health);
 
-        StartGame("click Two_Player_Button");
-        Host.Run("click Cell 0, 0");
+        PlayTurn();
+        Assert.Equal("scene", Application.loadedLevelName);
+        Assert.Equal(Players.Right, Board.CurrentPlayer);
+
         EndGameReview.Instance.OkButton_Click();
         Assert.Equal(GameModes.Versus, Board.Mode);
         Assert.Null(Cell(0, 0).Fighter);

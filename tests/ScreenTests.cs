@@ -117,6 +117,7 @@ public class ScreenTests
         Assert.Equal(50f, SELREVEXMathHelper.Scale(5, 0, 10, 0, 100));
         Assert.Equal(0.5f, SELREVEXMathHelper.Scale(150, 100, 200, 0, 1));
         Assert.Equal(0f, SELREVEXMathHelper.Scale(5, 0, 0, 0, 1));
+        Assert.Equal(0.5f, SELREVEXMathHelper.Scale(-5, -10, 0, 0, 1));
 
         Assert.Equal("a;b", new[] { "a", "b" }.SELREVEXToDelimitedString(';'));
         Assert.Equal(new[] { "a", "b" }, "a,b".SELREVEXToStringArray());

@@ -37,9 +37,8 @@ namespace GarreLio.MathHelper
         /// </param>
         public static float Scale(float value, float scaleMin, float scaleMax, float newMin, float newMax)
         {
-            // Returns 0 when scaleMax is 0 regardless of other inputs; equal scaleMin and scaleMax
-            // or equal newMin and newMax still divide by zero.
-            if (scaleMax == 0)
+            // Returns 0 when scaleMin equals scaleMax, a source range that would divide by zero.
+            if (scaleMax == scaleMin)
             {
                 return 0;
             }
