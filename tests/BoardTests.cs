@@ -247,8 +247,9 @@ public class BoardTests
 
         LeftWins();
 
-        Assert.Contains("Title: Left Player Wins!", Host.Screen());
-        Assert.Contains("EndGameReview_Button_NextGame: Next Game", Host.Screen());
+        string screen = Host.Screen();
+        Assert.Contains("Title: Left Player Wins!", screen);
+        Assert.Contains("EndGameReview_Button_NextGame: Next Game", screen);
         Assert.Equal(Players.Left, Board.WinningPlayer);
         Assert.True(Board.GameOver);
         Assert.Equal(Players.Left, Board.CurrentPlayer);
